@@ -71,6 +71,7 @@ public class BoardManager : MonoBehaviour
 	void Start(){
 		// SetupScene must run after this, or the enemy count it builds is reset to zero.
 		sumEnemy = 0;
+		SetupScene ();
 	}
 
 	/// <summary>
