@@ -21,6 +21,12 @@ public static class Program
 		Host.Add(board.gameObject);
 		Host.Step(0.1f);
 		Print(board);
+		Vector3 cell = BombCell();
+		PlaceBomb(cell);
+		Console.WriteLine("bomb at (" + cell.x + ", " + cell.y + "), SetBomb.dem " + SetBomb.dem);
+		Host.Run(3.5f, 0.1f);
+		Print(board);
+		Console.WriteLine("SetBomb.dem " + SetBomb.dem);
 	}
 
 	/// <summary>
@@ -53,6 +59,56 @@ public static class Program
 		prefab.tag = tag;
 		prefab.AddComponent<SpriteRenderer>();
 		return prefab;
+	}
+
+	/// <summary>
+	/// Places a bomb and counts it in SetBomb.dem, as placing a bomb does.
+	/// </summary>
+	public static GameObject PlaceBomb(Vector3 cell)
+	{
+		SetBomb.dem++;
+		return UnityEngine.Object.Instantiate(Bomb(), cell, Quaternion.identity) as GameObject;
+	}
+
+	/// <summary>
+	/// A bomb as Boom needs it: its sound, the explosion, and flame pieces named after Boom's fields,
+	/// each tagged "boom".
+	/// </summary>
+	static GameObject Bomb()
+	{
+		GameObject bomb = Prefab("Bomb", "Untagged");
+		bomb.AddComponent<Collider2D>();
+		Boom boom = bomb.AddComponent<Boom>();
+		boom.audioSetBom = bomb.AddComponent<AudioSource>();
+		boom.sounddd = new GameObject("BoomNo");
+		boom.sounddd.AddComponent<BoomNo>().audioNo = boom.sounddd.AddComponent<AudioSource>();
+		foreach (string piece in new[] { "mid", "top", "bottom", "left", "right", "endTop", "endBottom", "endLeft", "endRight" })
+		{
+			GameObject flame = Prefab(piece, "boom");
+			flame.AddComponent<Collider2D>();
+			flame.AddComponent<BomBing>();
+			Inspect(boom, piece, flame);
+		}
+		return bomb;
+	}
+
+	/// <summary>
+	/// A free floor cell beside a wood wall, beside one that hides food where there is one.
+	/// </summary>
+	static Vector3 BombCell()
+	{
+		char[,] cells = Cells();
+		Vector3 found = new Vector3(-1f, -1f, 0f);
+		for (int x = 0; x < BoardManager.columns; x++)
+			for (int y = 0; y < BoardManager.rows; y++)
+				foreach ((int wallX, int wallY) in new[] { (x + 1, y), (x - 1, y), (x, y + 1), (x, y - 1) })
+					if (cells[x + 1, y + 1] == '.' && cells[wallX + 1, wallY + 1] == 'W')
+					{
+						found = new Vector3(x, y, 0f);
+						if (BoardManager.mapObjectItems[wallX, wallY] != null)
+							return found;
+					}
+		return found;
 	}
 
 	/// <summary>

@@ -411,8 +411,8 @@ public class BoardManager : MonoBehaviour
 
 			tileChoice.GetComponent<SpriteRenderer>().sortingOrder = (int)(100 - randomPosition.y);
 			//Instantiate tileChoice at the position returned by RandomPosition with no change in rotation
-			Instantiate (tileChoice, randomPosition, Quaternion.identity);
-			mapObjectWall [(int)randomPosition.x, (int)randomPosition.y] = tileChoice;
+			GameObject instance = Instantiate (tileChoice, randomPosition, Quaternion.identity) as GameObject;
+			mapObjectWall [(int)randomPosition.x, (int)randomPosition.y] = instance;
 			if(tileChoice.gameObject.CompareTag("WallBood")){
 				// Food is placed at depth z = 10 on the wall's cell.
 				itemPosition.Add (new Vector3 ((int)randomPosition.x, (int)randomPosition.y, 10));

@@ -41,6 +41,7 @@ public class BoardTests
 		Assert.Equal(1, board.idLevel);
 		Assert.Equal(new[] { 31, 10, 4, 2 }, new[] { wood.Length, brick.Length, food.Length, enemies.Length });
 		Assert.Equal(2, board.getSum());
+		Assert.All(wood.Concat(brick), w => Assert.Same(w, BoardManager.mapObjectWall[Cell(w).Item1, Cell(w).Item2]));
 		Assert.All(food, f => Assert.Contains(Cell(f), wood.Select(Cell)));
 		Assert.All(enemies, e => Assert.Equal(Cell(e), (e.GetComponent<Enemy2>().x, e.GetComponent<Enemy2>().y)));
 		Assert.Equal((0, 6), Cell(Assert.Single(Live("Player"))));
