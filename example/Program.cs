@@ -10,7 +10,7 @@ public static class Program
 	/// <summary>
 	/// Prefab names and the character each prints as; a later one covers an earlier one on a cell.
 	/// </summary>
-	public static readonly string[] Kinds = { "OuterWall", "Floor", "Food", "Wood", "Brick", "Enemy", "Player" };
+	static readonly string[] Kinds = { "OuterWall", "Floor", "Food", "Wood", "Brick", "Enemy", "Player" };
 	const string Marks = "#.fWBEP";
 
 	public static void Main(string[] args)
@@ -114,7 +114,7 @@ public static class Program
 	/// <summary>
 	/// Sets a serialized field, private or public, as the inspector does.
 	/// </summary>
-	public static void Inspect(object target, string field, object value)
+	static void Inspect(object target, string field, object value)
 	{
 		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 	}
@@ -123,7 +123,7 @@ public static class Program
 	/// One character a cell of the board and its outer wall, from the live objects; row y = -1 is
 	/// at [.., 0].
 	/// </summary>
-	public static char[,] Cells()
+	static char[,] Cells()
 	{
 		char[,] cells = new char[BoardManager.columns + 2, BoardManager.rows + 2];
 		foreach (GameObject gameObject in Host.Objects)
