@@ -52,6 +52,10 @@ public class Boom : MonoBehaviour
     public bool isLeft = false;
     public bool isTop = false;
     public bool isBottom = false;
+    /// <summary>
+    /// Set by the first OnActiveBoom, so the bomb goes off once however many calls reach it.
+    /// </summary>
+    bool isExploded = false;
     Items items;
     public AudioSource audioSetBom;
     public AudioSource audioActiveBom;
@@ -226,6 +230,9 @@ public class Boom : MonoBehaviour
     /// </summary>
     public void OnActiveBoom()
     {
+        if (isExploded)
+            return;
+        isExploded = true;
         GameObject sound = Instantiate(sounddd, transform.position, Quaternion.identity) as GameObject;
         GameObject Obmid = Instantiate(mid, transform.position, Quaternion.identity) as GameObject;
 
@@ -345,8 +352,8 @@ public class Boom : MonoBehaviour
         // Frees one slot in the placed-bomb count.
         SetBomb.dem--;
 
-        // Destroy takes effect at the end of the frame, so a later trigger or Update in this same
-        // frame can call OnActiveBoom a second time.
+        // Destroy takes effect at the end of the frame; a later trigger, Update or timer in this
+        // same frame finds isExploded set.
         Destroy(this.gameObject);
 
     }

@@ -60,6 +60,17 @@ public class BoomTests
 	}
 
 	[Fact]
+	public void CheckActiveBomAndTheTimerInOneFrameSetItOffOnce()
+	{
+		Place(2, 2);
+		Host.Run(3f, 0.5f);
+		UIControlls.checkActiveBom = true;
+		Host.Step(0.5f);
+		Assert.Equal(0, SetBomb.dem);
+		Assert.Single(Host.Objects, o => o.name == "mid");
+	}
+
+	[Fact]
 	public void OnlyABoomTaggedFlameSetsItOffAtOnce()
 	{
 		Place(1, 0);
