@@ -26,9 +26,9 @@ public class Boom : MonoBehaviour
 
         // The cast truncates toward zero, so the bomb must sit on whole grid coordinates for x and
         // y to match BoardManager.mapObjectWall indices.
-        x = (int)(transform.position).x;
-        y = (int)(transform.position).y;
-        z = (int)(transform.position).z;
+        x = (int)transform.position.x;
+        y = (int)transform.position.y;
+        z = (int)transform.position.z;
 
         StartCoroutine(ActiveBoom());
     }
