@@ -264,7 +264,7 @@ public class BoardManager : MonoBehaviour
 	}
 
 	//Clears our list gridPositions and prepares it to generate a new board.
-	void InitiaLiseList ()
+	void InitialiseList ()
 	{
 
 		//Clear our list gridPositions.
@@ -482,7 +482,7 @@ public class BoardManager : MonoBehaviour
 		BoardSetup ();
 		
 		//Reset our list of gridpositions.
-		InitiaLiseList ();
+		InitialiseList ();
 
 		// Column 0 is outside the pool, so nothing random lands in the player's column.
 		Instantiate (thePlayer, new Vector3 (0f, 6f, 10f), Quaternion.identity);
