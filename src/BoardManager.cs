@@ -459,7 +459,7 @@ public class BoardManager : MonoBehaviour
 			// 20 - y, lower than the 100 - y given to the wall on the same cell.
 			tileChoice.GetComponent<SpriteRenderer>().sortingOrder = (int)(20 - randomPosition.y );
 			//Instantiate tileChoice at the position returned by ItemRandomPositions with no change in rotation
-			GameObject instance = Instantiate (tileChoice, randomPosition, Quaternion.identity) as GameObject;
+			Instantiate (tileChoice, randomPosition, Quaternion.identity);
 			mapObjectItems [(int)randomPosition.x, (int)randomPosition.y] = tileChoice;
 
 		}

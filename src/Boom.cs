@@ -233,8 +233,8 @@ public class Boom : MonoBehaviour
         if (isExploded)
             return;
         isExploded = true;
-        GameObject sound = Instantiate(sounddd, transform.position, Quaternion.identity) as GameObject;
-        GameObject Obmid = Instantiate(mid, transform.position, Quaternion.identity) as GameObject;
+        Instantiate(sounddd, transform.position, Quaternion.identity);
+        Instantiate(mid, transform.position, Quaternion.identity);
 
         // The four scans run before any flag is read below, because each scan sets its own flag.
         List<int> listRight = CheckRight();
@@ -251,7 +251,7 @@ public class Boom : MonoBehaviour
                 if (i != listRight.Count - 1)
                 {
                     // Flames are placed at z = 10 whatever the bomb's z.
-                    GameObject ObRight = Instantiate(right, new Vector3(listRight[i], y, 10), Quaternion.identity) as GameObject;
+                    Instantiate(right, new Vector3(listRight[i], y, 10), Quaternion.identity);
                 }
                 else
                 {
@@ -266,7 +266,7 @@ public class Boom : MonoBehaviour
                     }
                     else
                     {
-                        GameObject ObEndRight = Instantiate(endRight, new Vector3(listRight[i], y, 10), Quaternion.identity) as GameObject;
+                        Instantiate(endRight, new Vector3(listRight[i], y, 10), Quaternion.identity);
                     }
                 }
             }
@@ -279,7 +279,7 @@ public class Boom : MonoBehaviour
             {
                 if (i != listLeft.Count - 1)
                 {
-                    GameObject ObLeft = Instantiate(left, new Vector3(listLeft[i], y, 10), Quaternion.identity) as GameObject;
+                    Instantiate(left, new Vector3(listLeft[i], y, 10), Quaternion.identity);
                 }
                 else
                 {
@@ -292,7 +292,7 @@ public class Boom : MonoBehaviour
                     }
                     else
                     {
-                        GameObject ObLeftEnd = Instantiate(endLeft, new Vector3(listLeft[i], y, 10), Quaternion.identity) as GameObject;
+                        Instantiate(endLeft, new Vector3(listLeft[i], y, 10), Quaternion.identity);
                     }
                 }
             }
@@ -305,7 +305,7 @@ public class Boom : MonoBehaviour
             {
                 if (i != listTop.Count - 1)
                 {
-                    GameObject OnTop = Instantiate(top, new Vector3(x, listTop[i], 10), Quaternion.identity) as GameObject;
+                    Instantiate(top, new Vector3(x, listTop[i], 10), Quaternion.identity);
                 }
                 else
                 {
@@ -318,7 +318,7 @@ public class Boom : MonoBehaviour
                     }
                     else
                     {
-                        GameObject ObEndTop = Instantiate(endTop, new Vector3(x, listTop[i], 10), Quaternion.identity) as GameObject;
+                        Instantiate(endTop, new Vector3(x, listTop[i], 10), Quaternion.identity);
                     }
                 }
             }
@@ -331,7 +331,7 @@ public class Boom : MonoBehaviour
             {
                 if (i != listBottom.Count - 1)
                 {
-                    GameObject ObBottom = Instantiate(bottom, new Vector3(x, listBottom[i], 10), Quaternion.identity) as GameObject;
+                    Instantiate(bottom, new Vector3(x, listBottom[i], 10), Quaternion.identity);
                 }
                 else
                 {
@@ -343,7 +343,7 @@ public class Boom : MonoBehaviour
                     }
                     else
                     {
-                        GameObject ObEndBottom = Instantiate(endBottom, new Vector3(x, listBottom[i], 10), Quaternion.identity) as GameObject;
+                        Instantiate(endBottom, new Vector3(x, listBottom[i], 10), Quaternion.identity);
                     }
                 }
             }
